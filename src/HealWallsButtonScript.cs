@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Store item whose level mirrors GameControlScript.doorRegenerationIndex, read when Start runs.
+/// </summary>
+public class HealWallsButtonScript : StoreItemScript {
+
+	// Use this for initialization
+//-------------------------------------
+	public override void Start () {
+		hasStarted = true;
+		itemIndex = GameControlScript.doorRegenerationIndex;
+	}
+	//--------------------------------
+	// Update is called once per frame
+	//--------------------------------
+	void Update () {
+	
+	}
+	//-------------------------------------------
+	// What happens when the button is purchased
+	//---------------------------------------
+	public override void PurchaseSpecific()
+	{
+		// Both indexes rise together so the next texture and cost appear.
+		GameControlScript.doorRegenerationIndex++; //permenantly upgrade the effect
+		itemIndex++;
+	}
+}

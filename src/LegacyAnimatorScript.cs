@@ -1,0 +1,58 @@
+using UnityEngine;
+using System.Collections;
+
+public class LegacyAnimatorScript : MonoBehaviour
+{
+	private EnemyScript enemy;
+	
+	private bool shouldDie;
+	public bool isBeingDamaged;
+	
+	void Awake()
+	{
+		enemy = GetComponent<EnemyScript>();
+	}
+	
+	void Start()
+	{
+	}
+	
+	void Update()
+	{
+	}
+	
+	public void Attack() 
+	{
+		// Plays at once, with no wait and no return to the movement animation.
+		animation.Play(enemy.attackAnimationName);
+	}
+	
+	public void Damage()
+	{
+		isBeingDamaged = true;
+		StartCoroutine(PlayAnimationAsync(enemy.damageAnimationName));
+	}
+	
+	public void Die()
+	{
+		shouldDie = true;
+		StartCoroutine(PlayAnimationAsync(enemy.deathAnimationName));
+	}
+	
+	private IEnumerator PlayAnimationAsync(string animationName) 
+	{
+		animation[animationName].wrapMode = WrapMode.Once;
+		animation.Play(animationName);
+		// Waits the clip length divided by its speed. It is scaled time, so pausing stretches the
+		// wait.
+		yield return new WaitForSeconds(animation[animationName].length*(1/animation[animationName].speed));
+		// Once Die has been called, a damage coroutine that finishes later also destroys the
+		// enemy.
+		if (shouldDie) {
+			enemy.DestroyAsWin();
+		} else {
+			animation.Play(enemy.movementAnimationName);
+		}
+		isBeingDamaged = false;
+	}
+}
