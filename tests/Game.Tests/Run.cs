@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// One start of the game, as the example makes it: a fresh engine and fresh game statics (as a new
+/// process would have), the scenes, MainMenu, then typed commands.
+/// </summary>
+public sealed class Run {
+	public readonly string Data;
+	/// <summary>What the scripts' exceptions wrote to standard error during this run.</summary>
+	public readonly StringWriter Errors = new StringWriter();
+
+	public Run(string data = null, RuntimePlatform platform = RuntimePlatform.LinuxPlayer) {
+		ResetStatics();
+		Data = data ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"), "data");
+		Console.SetError(Errors);
+		Scenes.Start(Data, platform);
+	}
+
+	/// <summary>A run that starts with this progress already saved in its PlayerPrefs file.</summary>
+	public static Run WithSaved(params string[] keyValues) {
+		string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"), "data");
+		Directory.CreateDirectory(data);
+		File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), string.Join("\n", keyValues).Replace('=', '\t'));
+		return new Run(data);
+	}
+
+	public string Saved() { return File.ReadAllText(Path.Combine(Data, "PlayerPrefs.txt")); }
+
+	// The game's statics as a new process has them, taken once before any test changes them.
+	static readonly List<(FieldInfo field, object value)> initialStatics = typeof(GameControlScript).Assembly.GetTypes()
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly)
+		.Select(f => (f, Copy(f.GetValue(null)))).ToList();
+
+	static object Copy(object value) { return value is Array a ? a.Clone() : value; }
+
+	static void ResetStatics() {
+		foreach ((FieldInfo field, object value) in initialStatics) field.SetValue(null, Copy(value));
+	}
+
+	public string Do(params string[] lines) {
+		StringWriter output = new StringWriter();
+		foreach (string line in lines) Commands.Execute(line, output);
+		return output.ToString();
+	}
+
+	public string Screen() { return Host.DescribeScreen(); }
+
+	/// <summary>The screen point of the first object in view whose path ends so, as "mouse" takes it.</summary>
+	public string PointOf(string pathEnd) {
+		Host.Seen seen = Host.ObjectsInView().First(s => s.path.EndsWith(pathEnd));
+		return (int)seen.screenPoint.x + " " + (int)seen.screenPoint.y;
+	}
+
+	/// <summary>A GUI point in the middle of the first control showing this text, as "click" takes it.</summary>
+	public string Control(string text) {
+		if (!Host.Controls.Any(x => x.text == text)) throw new InvalidOperationException("no control \"" + text + "\" on\n" + Screen());
+		GuiControl c = Host.Controls.First(x => x.text == text);
+		return (int)(c.rect.x + c.rect.width / 2) + " " + (int)(c.rect.y + c.rect.height / 2);
+	}
+
+	public T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+}
