@@ -164,6 +164,8 @@ namespace UnityEngine {
         public Transform parent {
             get { return parentTransform; }
             set {
+                // As in Unity, a transform cannot become its own parent or its child's child.
+                for (Transform t = value; t != null; t = t.parentTransform) if (t == this) return;
                 Vector3 p = position, s = lossyScale;
                 Quaternion r = rotation;
                 if (parentTransform != null) parentTransform.children.Remove(this);
