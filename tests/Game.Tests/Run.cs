@@ -66,5 +66,10 @@ public sealed class Run {
 		return (int)(c.rect.x + c.rect.width / 2) + " " + (int)(c.rect.y + c.rect.height / 2);
 	}
 
+	/// <summary>Aims at a screen point and draws the bow for the given seconds before letting go.</summary>
+	public void Shoot(string point, float seconds = 1.2f) {
+		Do("mouse " + point, "hold Fire1", "wait " + seconds.ToString(System.Globalization.CultureInfo.InvariantCulture), "release Fire1", "wait 0.02");
+	}
+
 	public T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 }
