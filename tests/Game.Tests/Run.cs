@@ -71,5 +71,39 @@ public sealed class Run {
 		Do("mouse " + point, "hold Fire1", "wait " + seconds.ToString(System.Globalization.CultureInfo.InvariantCulture), "release Fire1", "wait 0.02");
 	}
 
+	/// <summary>
+	/// Draws the bow while steering the mouse each frame so that the held arrow's line, lifted for
+	/// its drop at full power, runs through the centre of the target's collider, then lets go.
+	/// </summary>
+	public void ShootAt(GameObject target, float seconds = 1.2f) {
+		Do("hold Fire1");
+		for (int i = (int)(seconds / 0.02f); i > 0; i--) {
+			GameObject arrow = GameObject.Find("Bow").GetComponent<BowComputerScript>().ourArrow;
+			if (arrow && target) {
+				Vector3 centre = target.GetComponent<Collider>().bounds.center, from = arrow.transform.position;
+				float distance = Vector3.Distance(from, centre), flight = distance / 140f;
+				Vector3 aim = Camera.main.WorldToScreenPoint(centre + Vector3.up * (4.905f * flight * flight));
+				Vector3 heading = Camera.main.WorldToScreenPoint(from + arrow.transform.forward * distance);
+				Vector3 mouse = Input.mousePosition + (aim - heading);
+				Host.Mouse(mouse.x, mouse.y);
+			}
+			Do("wait 0.02");
+		}
+		Do("release Fire1", "wait 0.4");
+	}
+
+	/// <summary>The first object in view whose path ends so.</summary>
+	public GameObject Seen(string pathEnd) { return Host.ObjectsInView().FirstOrDefault(s => s.path.EndsWith(pathEnd)).gameObject; }
+
+	/// <summary>Starts a level from level select, as a player who has reached it, and continues past ability select.</summary>
+	public static Run AtLevel(string icon, params string[] saved) {
+		Run run = WithSaved(new[] { "<PlayedTutorial>=1", "<LevelReached>=18" }.Concat(saved).ToArray());
+		run.Do("wait 1");
+		run.Shoot(run.PointOf("Play"));
+		run.Do("wait 1.5");
+		run.Do("click " + run.Control(icon), "wait 0.1", "key c", "wait 0.1");
+		return run;
+	}
+
 	public T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 }

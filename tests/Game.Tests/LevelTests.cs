@@ -1,0 +1,101 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests {
+	static EnemyScript[] Enemies() { return GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<EnemyScript>()).ToArray(); }
+
+	[Fact]
+	public void J7_LevelSpawnsItsEnemiesWhoBreakTheDoorWhichRegenerates() {
+		Run run = Run.WithSaved("<PlayedTutorial>=1", "<LevelReached>=4", "<RegenerateLevel>=1", "<Coins>=500");
+		run.Do("wait 1");
+		run.Shoot(run.PointOf("Play"));
+		run.Do("wait 1.5");
+		run.Do("click " + run.Control("forestIcons[0]"), "wait 0.1");
+		Assert.Equal("Forest", Application.loadedLevelName);
+		Assert.Contains("Choose your abilities", run.Screen());
+		run.Do("click " + run.Control("Store"), "wait 0.1");
+		Assert.Contains("You have 500 coins.", run.Screen());
+		Assert.DoesNotContain("Choose your abilities", run.Screen());
+		run.Do("click " + run.Control("X"), "wait 0.1");
+		Assert.Contains("Choose your abilities", run.Screen());
+		Assert.Equal(0, Enemies().Length);
+		run.Do("click " + run.Control("Continue"), "wait 2");
+
+		string screen = run.Screen();
+		Assert.Contains("\"Level 4!\"", screen);
+		foreach (string part in new[] { "barEmptyTexture", "barFullTexture", "rushTexture" }) Assert.Contains(part, screen);
+		Assert.Equal(new[] { "Goblin(Clone)", "Ogre(Clone)" }, Enemies().Select(e => e.name).OrderBy(n => n));
+		run.Do("wait 15");
+		Assert.Contains("Troll(Clone)", Enemies().Select(e => e.name));
+
+		DoorScript door = run.Find<DoorScript>("Door");
+		float top = door.transform.position.y;
+		run.Do("wait 3");
+		Assert.Contains(Enemies(), e => e.isAttacking);
+		Assert.True(door.life < door.startLife - 3);
+		Assert.True(door.transform.position.y < top);
+		for (int shot = 0; shot < 6 && Enemies().Any(e => e.isAttacking && e.life > 0); shot++)
+			run.ShootAt(Enemies().First(e => e.isAttacking && e.life > 0).transform.Find("HeadCollider").gameObject);
+		run.Do("wait 1.5");
+		float life = door.life;
+		run.Do("wait 2");
+		Assert.InRange(door.life - life, 0.9f, 1.1f);
+		Assert.Equal("", run.Errors.ToString());
+	}
+
+	// Shoots whatever enemy is standing until the level's end screen shows.
+	static void Defend(Run run) {
+		for (int round = 0; round < 200 && !GameControlScript.isOnLevelScreen; round++) {
+			EnemyScript target = Enemies().FirstOrDefault(e => e.life > 0 && run.Seen(e.name + "/TorsoCollider"));
+			if (target) run.ShootAt(target.transform.Find("TorsoCollider").gameObject);
+			else run.Do("wait 1");
+		}
+	}
+
+	[Fact]
+	public void J8_WinningAwardsCoinsAndUnlocksTheNextLevel() {
+		Run run = Run.WithSaved("<PlayedTutorial>=1");
+		run.Do("wait 1");
+		run.Shoot(run.PointOf("Play"));
+		run.Do("wait 1.5", "key c", "wait 0.1");
+		Defend(run);
+		run.Do("wait 0.5");
+		string screen = run.Screen();
+		Assert.Contains("\"Level Complete\"", screen);
+		Assert.Contains("Headshots: " + LevelCreator.headshots + "\\nHit Percentage: ", screen);
+		Assert.Contains("Coins Collected: " + LevelCreator.coinsCollected + "\\nCoins Awarded: 101\\nTotal Coins Gained: " + (LevelCreator.coinsCollected + 101), screen);
+		Assert.Equal(4 + 6 + 5 + 2, LevelCreator.coinsCollected);
+		Assert.Equal(1, GameControlScript.levelReachedIndex);
+		Assert.Contains("<LevelReached>\t1", run.Saved());
+
+		run.Do("key c", "wait 1");
+		Assert.Equal(4 + 6 + 5 + 2 + 101, GameControlScript.coins);
+		Assert.Equal(1, LevelCreator.currentLevel);
+		Assert.Equal("Shore", Application.loadedLevelName);
+		Assert.DoesNotContain("Level Complete", run.Screen());
+		Assert.Equal("", run.Errors.ToString());
+	}
+
+	[Fact]
+	public void J8_LosingKeepsOnlyGeneratedCoins() {
+		Run run = Run.WithSaved("<PlayedTutorial>=1", "<MoneyGeneratorUpgrade>=1");
+		run.Do("wait 1");
+		run.Shoot(run.PointOf("Play"));
+		run.Do("wait 1.5", "key c", "wait 0.1");
+		for (int i = 0; i < 300 && !GameControlScript.isOnLevelScreen; i++) run.Do("wait 1");
+		run.Do("wait 0.1");
+		string screen = run.Screen();
+		Assert.Contains("\"Defeat\"", screen);
+		Assert.Contains("Coins Generated: " + LevelCreator.coinsGenerated, screen);
+		Assert.True(LevelCreator.coinsGenerated > 50);
+		Assert.Equal(LevelCreator.coinsGenerated, GameControlScript.coins);
+		Assert.Empty(Enemies());
+		Assert.Equal(0, GameControlScript.levelReachedIndex);
+
+		run.Do("click " + run.Control("Menu"), "wait 0.1");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.True(GameControlScript.isOnMainMenu);
+		Assert.Equal("", run.Errors.ToString());
+	}
+}
