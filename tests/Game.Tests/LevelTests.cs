@@ -19,7 +19,7 @@ public class LevelTests {
 		Assert.DoesNotContain("Choose your abilities", run.Screen());
 		run.Do("click " + run.Control("X"), "wait 0.1");
 		Assert.Contains("Choose your abilities", run.Screen());
-		Assert.Equal(0, Enemies().Length);
+		Assert.Empty(Enemies());
 		run.Do("click " + run.Control("Continue"), "wait 2");
 
 		string screen = run.Screen();
