@@ -166,7 +166,7 @@ public static class Scenes {
 		GameObject spikes = Host.Prefab("Spikes", go => {
 			go.tag = "Spikes";
 			go.AddComponent<SpikesScript>();
-			Box(go, new Vector3(6, 4, 4), Vector3.zero, true);
+			Box(go, new Vector3(6, 6, 4), Vector3.zero, true);
 			for (int i = 0; i < 3; i++) {
 				GameObject spike = Child(go, "Spike", new Vector3(i * 2 - 2, 0, 0));
 				spike.tag = "Spike";

@@ -95,13 +95,20 @@ public sealed class Run {
 	/// <summary>The first object in view whose path ends so.</summary>
 	public GameObject Seen(string pathEnd) { return Host.ObjectsInView().FirstOrDefault(s => s.path.EndsWith(pathEnd)).gameObject; }
 
-	/// <summary>Starts a level from level select, as a player who has reached it, and continues past ability select.</summary>
-	public static Run AtLevel(string icon, params string[] saved) {
+	/// <summary>Starts a level from level select, as a player who has reached every level, up to ability select.</summary>
+	public static Run ToLevel(string icon, params string[] saved) {
 		Run run = WithSaved(new[] { "<PlayedTutorial>=1", "<LevelReached>=18" }.Concat(saved).ToArray());
 		run.Do("wait 1");
 		run.Shoot(run.PointOf("Play"));
 		run.Do("wait 1.5");
-		run.Do("click " + run.Control(icon), "wait 0.1", "key c", "wait 0.1");
+		run.Do("click " + run.Control(icon), "wait 0.1");
+		return run;
+	}
+
+	/// <summary>Starts a level and continues past ability select.</summary>
+	public static Run AtLevel(string icon, params string[] saved) {
+		Run run = ToLevel(icon, saved);
+		run.Do("key c", "wait 0.1");
 		return run;
 	}
 
