@@ -1,0 +1,45 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class TrapTests {
+	static EnemyScript[] Enemies() { return GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<EnemyScript>()).ToArray(); }
+
+	[Fact]
+	public void J13_TrapsArePlacedAndHurtSlowOrPay() {
+		Run run = Run.AtLevel("forestIcons[0]", "<SpikesUpgrade>=1", "<ExplosiveBarrelUpgrade>=1", "<GlueTrapUpgrade>=1", "<MoneyGeneratorUpgrade>=1");
+		Assert.Single(GameObject.FindGameObjectsWithTag("Spikes"));
+		Assert.Equal(5, GameObject.FindGameObjectsWithTag("ExplosiveBarrel").Length);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Glue"));
+		Assert.Single(GameObject.FindGameObjectsWithTag("MoneyGenerator"));
+		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Spike").Length);
+
+		run.Do("wait 5.1");
+		Assert.Equal(5, LevelCreator.coinsGenerated);
+
+		GameObject barrel = GameObject.FindGameObjectsWithTag("ExplosiveBarrel")[0];
+		while (!Enemies().Any(e => Vector3.Distance(e.transform.position, barrel.transform.position) < 5)) run.Do("wait 0.2");
+		EnemyScript near = Enemies().First(e => Vector3.Distance(e.transform.position, barrel.transform.position) < 5);
+		run.ShootAt(barrel);
+		Assert.False(barrel);
+		Assert.True(near.life <= 0.11f);
+		Assert.Contains("\"Bombed\"", run.Screen());
+		Assert.True(GameObject.Find("Explosion(Clone)"));
+
+		while (!Enemies().Any(e => e.hasBeenHitByGlue)) run.Do("wait 0.2");
+		EnemyScript glued = Enemies().First(e => e.hasBeenHitByGlue);
+		Assert.True(glued.speed <= 0.52f);
+
+		GameObject spikes = GameObject.FindGameObjectsWithTag("Spikes")[0];
+		System.Func<EnemyScript, bool> onSpikes = e => e.transform.Find("LegsCollider").GetComponent<Collider>().bounds.Intersects(spikes.GetComponent<Collider>().bounds);
+		while (!Enemies().Any(onSpikes)) run.Do("wait 0.2");
+		EnemyScript spiked = Enemies().First(onSpikes);
+		float life = spiked.life;
+		run.Do("wait 1");
+		Assert.True(spiked.life < life);
+		Assert.True(spiked.speed <= 0.52f);
+		run.Do("wait 6");
+		Assert.True(GameObject.FindGameObjectsWithTag("Spike").Length < 3);
+		Assert.Equal("", run.Errors.ToString());
+	}
+}
