@@ -77,19 +77,22 @@ public sealed class Run {
 	/// </summary>
 	public void ShootAt(GameObject target, float seconds = 1.2f) {
 		Do("hold Fire1");
-		for (int i = (int)(seconds / 0.02f); i > 0; i--) {
-			GameObject arrow = GameObject.Find("Bow").GetComponent<BowComputerScript>().ourArrow;
-			if (arrow && target) {
-				Vector3 centre = target.GetComponent<Collider>().bounds.center, from = arrow.transform.position;
-				float distance = Vector3.Distance(from, centre), flight = distance / 140f;
-				Vector3 aim = Camera.main.WorldToScreenPoint(centre + Vector3.up * (4.905f * flight * flight));
-				Vector3 heading = Camera.main.WorldToScreenPoint(from + arrow.transform.forward * distance);
-				Vector3 mouse = Input.mousePosition + (aim - heading);
-				Host.Mouse(mouse.x, mouse.y);
-			}
-			Do("wait 0.02");
-		}
+		for (int i = (int)(seconds / 0.02f); i > 0; i--) Aim(target);
 		Do("release Fire1", "wait 0.4");
+	}
+
+	/// <summary>One frame of steering the held arrow's line onto the target.</summary>
+	public void Aim(GameObject target) {
+		GameObject arrow = GameObject.Find("Bow").GetComponent<BowComputerScript>().ourArrow;
+		if (arrow && target) {
+			Vector3 centre = target.GetComponent<Collider>().bounds.center, from = arrow.transform.position;
+			float distance = Vector3.Distance(from, centre), flight = distance / 140f;
+			Vector3 aim = Camera.main.WorldToScreenPoint(centre + Vector3.up * (4.905f * flight * flight));
+			Vector3 heading = Camera.main.WorldToScreenPoint(from + arrow.transform.forward * distance);
+			Vector3 mouse = Input.mousePosition + (aim - heading);
+			Host.Mouse(mouse.x, mouse.y);
+		}
+		Do("wait 0.02");
 	}
 
 	/// <summary>The first object in view whose path ends so.</summary>
