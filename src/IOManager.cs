@@ -23,6 +23,10 @@ public class IOManager : MonoBehaviour
 	public static void EndSave()
 	{
 		if (GameControlScript.isMobile) {
+			// Written to the same path StartLoad reads, as the one line SetInt built.
+			StreamWriter file = File.CreateText(Application.persistentDataPath + MAIN_FILE_CONTENT_FILENAME);
+			file.WriteLine(mainFileOutputContent);
+			file.Close();
 		}
 	}
 	

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Text;
 
 namespace UnityEngine {
@@ -59,7 +60,8 @@ namespace UnityEngine {
         }
 
         public static RuntimePlatform Platform { get { return Application.platform; } set { Application.platform = value; } }
-        public static string DataPath { get { return Application.persistentDataPath; } set { Application.persistentDataPath = value; } }
+        // As on a device, the data folder exists before the game starts.
+        public static string DataPath { get { return Application.persistentDataPath; } set { Directory.CreateDirectory(value); Application.persistentDataPath = value; } }
         public static void SetScreenSize(int width, int height) { Screen.width = width; Screen.height = height; }
 
         public static void Load(string scene) { Application.LoadLevel(scene); }

@@ -31,6 +31,19 @@ public sealed class Run {
 		return new Run(data);
 	}
 
+	/// <summary>A mobile run whose one-line save file holds this progress.</summary>
+	public static Run Mobile(params string[] keyValues) {
+		string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"), "data");
+		Directory.CreateDirectory(data);
+		File.WriteAllText(data + "Main_File.txt", string.Concat(keyValues).Replace("=", "") + "<UseScope1\n");
+		return new Run(data, RuntimePlatform.Android);
+	}
+
+	/// <summary>The first line of each exception the scripts logged.</summary>
+	public string[] Faults() {
+		return Errors.ToString().Split('\n').Where(l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^\w+\.\w+: ")).ToArray();
+	}
+
 	public string Saved() { return File.ReadAllText(Path.Combine(Data, "PlayerPrefs.txt")); }
 
 	// The game's statics as a new process has them, taken once before any test changes them.
