@@ -38,7 +38,7 @@ public class MobileTests {
 		run.Do("touch began " + run.PointOf("Play"), "wait 0.1", "touch ended " + run.PointOf("Play"), "wait 2.5");
 		Assert.True(GameControlScript.isOnTutorial);
 
-		run = Run.Mobile("<PlayedTutorial>=1", "<LevelReached>=18", "<RapidFireAbility1>=1");
+		run = Run.Mobile("<PlayedTutorial>1<LevelReached>18<RapidFireAbility1>1<UseScope1");
 		run.Do("wait 1");
 		run.Do("touch began " + run.PointOf("Play"), "wait 0.1", "touch ended " + run.PointOf("Play"), "wait 2.5");
 		run.Do("click " + run.Control("forestIcons[0]"), "wait 0.1");
@@ -63,7 +63,7 @@ public class MobileTests {
 
 	[Fact]
 	public void J17_EndlessScreenButtonsScrollWhileHeld() {
-		Run run = Run.Mobile("<PlayedTutorial>=1", "<LevelReached>=18");
+		Run run = Run.Mobile("<PlayedTutorial>1<LevelReached>18<UseScope1");
 		run.Do("wait 1");
 		run.Do("touch began " + run.PointOf("Play"), "wait 0.1", "touch ended " + run.PointOf("Play"), "wait 2.5");
 		run.Do("click " + run.Control("endlessLevelTexture"), "wait 0.1", "key c", "wait 3");

@@ -31,11 +31,11 @@ public sealed class Run {
 		return new Run(data);
 	}
 
-	/// <summary>A mobile run whose one-line save file holds this progress.</summary>
-	public static Run Mobile(params string[] keyValues) {
+	/// <summary>A mobile run whose one-line save file holds this line.</summary>
+	public static Run Mobile(string saveLine) {
 		string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"), "data");
 		Directory.CreateDirectory(data);
-		File.WriteAllText(data + "Main_File.txt", string.Concat(keyValues).Replace("=", "") + "<UseScope1\n");
+		File.WriteAllText(data + "Main_File.txt", saveLine + "\n");
 		return new Run(data, RuntimePlatform.Android);
 	}
 
