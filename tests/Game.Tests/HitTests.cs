@@ -22,13 +22,7 @@ public class HitTests {
 		Assert.False(goblin);
 		Assert.Equal(2, GameControlScript.coins);
 
-		EnemyCreatorScript creator = run.Find<EnemyCreatorScript>("EnemyCreator");
-		EnemyScript shielded = null;
-		while (shielded == null) {
-			EnemyScript made = creator.CreateEnemy(3, 7).GetComponent<EnemyScript>();
-			if (made.transform.GetComponentInChildren<ShieldScript>()) shielded = made;
-		}
-		run.Do("wait 0.1");
+		EnemyScript shielded = run.ShieldedGoblin();
 		GameObject shield = shielded.transform.GetComponentInChildren<ShieldScript>().gameObject;
 		run.ShootAt(Zone(shielded, "TorsoCollider"));
 		Assert.Equal(1, shielded.life);

@@ -7,10 +7,7 @@ public class LevelTests {
 
 	[Fact]
 	public void J7_LevelSpawnsItsEnemiesWhoBreakTheDoorWhichRegenerates() {
-		Run run = Run.WithSaved("<PlayedTutorial>=1", "<LevelReached>=4", "<RegenerateLevel>=1", "<Coins>=500");
-		run.Do("wait 1");
-		run.Shoot(run.PointOf("Play"));
-		run.Do("wait 1.5");
+		Run run = Run.PastPlay("<LevelReached>=4", "<RegenerateLevel>=1", "<Coins>=500");
 		run.Do("click " + run.Control("forestIcons[0]"), "wait 0.1");
 		Assert.Equal("Forest", Application.loadedLevelName);
 		Assert.Contains("Choose your abilities", run.Screen());
@@ -55,10 +52,8 @@ public class LevelTests {
 
 	[Fact]
 	public void J8_WinningAwardsCoinsAndUnlocksTheNextLevel() {
-		Run run = Run.WithSaved("<PlayedTutorial>=1");
-		run.Do("wait 1");
-		run.Shoot(run.PointOf("Play"));
-		run.Do("wait 1.5", "key c", "wait 0.1");
+		Run run = Run.PastPlay();
+		run.Do("key c", "wait 0.1");
 		Defend(run);
 		run.Do("wait 0.5");
 		string screen = run.Screen();
@@ -79,10 +74,8 @@ public class LevelTests {
 
 	[Fact]
 	public void J8_LosingKeepsOnlyGeneratedCoins() {
-		Run run = Run.WithSaved("<PlayedTutorial>=1", "<MoneyGeneratorUpgrade>=1");
-		run.Do("wait 1");
-		run.Shoot(run.PointOf("Play"));
-		run.Do("wait 1.5", "key c", "wait 0.1");
+		Run run = Run.PastPlay("<MoneyGeneratorUpgrade>=1");
+		run.Do("key c", "wait 0.1");
 		for (int i = 0; i < 300 && !GameControlScript.isOnLevelScreen; i++) run.Do("wait 1");
 		run.Do("wait 0.1");
 		string screen = run.Screen();

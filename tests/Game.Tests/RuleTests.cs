@@ -40,13 +40,7 @@ public class RuleTests {
 		run.ShootAt(goblin.transform.Find("TorsoCollider").gameObject);
 		Assert.Equal(0.625f, goblin.life);
 
-		EnemyCreatorScript creator = run.Find<EnemyCreatorScript>("EnemyCreator");
-		EnemyScript shielded = null;
-		while (shielded == null) {
-			EnemyScript made = creator.CreateEnemy(3, 7).GetComponent<EnemyScript>();
-			if (made.transform.GetComponentInChildren<ShieldScript>()) shielded = made;
-		}
-		run.Do("wait 0.1");
+		EnemyScript shielded = run.ShieldedGoblin();
 		GameObject shield = shielded.transform.GetComponentInChildren<ShieldScript>().gameObject;
 		run.ShootAt(shielded.transform.Find("TorsoCollider").gameObject);
 		Assert.True(shield);

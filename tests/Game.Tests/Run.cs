@@ -108,15 +108,33 @@ public sealed class Run {
 		Do("wait 0.02");
 	}
 
+	/// <summary>Has the enemy creator make Goblins for level 8 until one comes with a shield.</summary>
+	public EnemyScript ShieldedGoblin() {
+		EnemyCreatorScript creator = Find<EnemyCreatorScript>("EnemyCreator");
+		while (true) {
+			EnemyScript made = creator.CreateEnemy(3, 7).GetComponent<EnemyScript>();
+			if (made.transform.GetComponentInChildren<ShieldScript>()) {
+				Do("wait 0.1");
+				return made;
+			}
+		}
+	}
+
 	/// <summary>The first object in view whose path ends so.</summary>
 	public GameObject Seen(string pathEnd) { return Host.ObjectsInView().FirstOrDefault(s => s.path.EndsWith(pathEnd)).gameObject; }
 
-	/// <summary>Starts a level from level select, as a player who has reached every level, up to ability select.</summary>
-	public static Run ToLevel(string icon, params string[] saved) {
-		Run run = WithSaved(new[] { "<PlayedTutorial>=1", "<LevelReached>=18" }.Concat(saved).ToArray());
+	/// <summary>A player who has played the tutorial, with this progress, shoots the Play sign.</summary>
+	public static Run PastPlay(params string[] saved) {
+		Run run = WithSaved(new[] { "<PlayedTutorial>=1" }.Concat(saved).ToArray());
 		run.Do("wait 1");
 		run.Shoot(run.PointOf("Play"));
 		run.Do("wait 1.5");
+		return run;
+	}
+
+	/// <summary>Starts a level from level select, as a player who has reached every level, up to ability select.</summary>
+	public static Run ToLevel(string icon, params string[] saved) {
+		Run run = PastPlay(new[] { "<LevelReached>=18" }.Concat(saved).ToArray());
 		run.Do("click " + run.Control(icon), "wait 0.1");
 		return run;
 	}

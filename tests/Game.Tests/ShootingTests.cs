@@ -13,10 +13,7 @@ public class ShootingTests {
 		Assert.False(GameObject.Find("Title"));
 		Assert.Contains("Shoot enemies' body", run.Screen());
 
-		run = Run.WithSaved("<PlayedTutorial>=1");
-		run.Do("wait 1");
-		run.Shoot(run.PointOf("Play"));
-		run.Do("wait 1.5");
+		run = Run.PastPlay();
 		Assert.Equal("Shore", Application.loadedLevelName);
 		Assert.Equal(0, LevelCreator.currentLevel);
 
@@ -51,10 +48,7 @@ public class ShootingTests {
 
 	[Fact]
 	public void J6_LevelSelectShowsReachedLevelsAndStartsOne() {
-		Run run = Run.WithSaved("<PlayedTutorial>=1", "<LevelReached>=2");
-		run.Do("wait 1");
-		run.Shoot(run.PointOf("Play"));
-		run.Do("wait 1.5");
+		Run run = Run.PastPlay("<LevelReached>=2");
 		string screen = run.Screen();
 		Assert.Contains("\"shoreIcons[1]\"", screen);
 		Assert.DoesNotContain("\"shoreIcons[2]\"", screen);
@@ -64,10 +58,7 @@ public class ShootingTests {
 		Assert.Equal(1, LevelCreator.currentLevel);
 		Assert.Contains("Choose your abilities", run.Screen());
 
-		run = Run.WithSaved("<PlayedTutorial>=1", "<LevelReached>=18");
-		run.Do("wait 1");
-		run.Shoot(run.PointOf("Play"));
-		run.Do("wait 1.5");
+		run = Run.PastPlay("<LevelReached>=18");
 		Assert.Contains("\"castleIcons[2]\"", run.Screen());
 		Assert.Contains("\"Endless\"", run.Screen());
 		run.Do("click " + run.Control("backButtonIcon"), "wait 0.1");
@@ -80,10 +71,8 @@ public class ShootingTests {
 
 	[Fact]
 	public void J9_DesktopBowDrawsShootsSwitchesAndRefills() {
-		Run run = Run.WithSaved("<PlayedTutorial>=1", "<FireArrows>=1", "<LightningArrows>=1");
-		run.Do("wait 1");
-		run.Shoot(run.PointOf("Play"));
-		run.Do("wait 1.5", "key c", "wait 0.1");
+		Run run = Run.PastPlay("<FireArrows>=1", "<LightningArrows>=1");
+		run.Do("key c", "wait 0.1");
 		Assert.True(GameControlScript.isPlaying);
 
 		run.Shoot("640 500", 0.5f);
