@@ -3,7 +3,7 @@
 using System.Collections.Generic;
 
 namespace UnityEngine {
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, Once = 1 }
 
     public class AnimationState {
         public string name;
@@ -65,7 +65,7 @@ namespace UnityEngine {
         public float speed = 1;
 
         public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
+        bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
         public bool IsInTransition(int layerIndex) { return transition; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { nameHash = StringToHash(current) }; }
         internal string current { get { return state ?? defaultState; } }

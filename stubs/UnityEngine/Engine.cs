@@ -13,7 +13,7 @@ namespace UnityEngine {
         internal static void Reset() { time = 0; deltaTime = 0; timeScale = 1; fixedDeltaTime = 0.02f; frameCount = 0; }
     }
 
-    public enum KeyCode { None, Return, Escape, Space, LeftShift, RightShift }
+    public enum KeyCode { None, Return }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch {
@@ -72,7 +72,7 @@ namespace UnityEngine {
         public static bool showCursor { get; set; } = true;
     }
 
-    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, LinuxPlayer, IPhonePlayer, Android }
+    public enum RuntimePlatform { LinuxPlayer, IPhonePlayer, Android }
 
     public static class Application {
         public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.LinuxPlayer;

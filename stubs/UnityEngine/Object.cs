@@ -74,7 +74,6 @@ namespace UnityEngine {
         public Camera camera { get { return GetComponent<Camera>(); } }
         public Light light { get { return GetComponent<Light>(); } }
         public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
 
         public void SendMessageUpwards(string methodName) {
             for (Transform t = transform; t != null; t = t.parent)
@@ -123,7 +122,6 @@ namespace UnityEngine {
         public Camera camera { get { return go.camera; } }
         public Light light { get { return go.light; } }
         public ParticleEmitter particleEmitter { get { return go.particleEmitter; } }
-        public Collider collider { get { return go.collider; } }
 
         // Engine components are copied field by field; scripts are rebuilt from their public fields.
         internal virtual Component CloneTo(GameObject target) {
@@ -178,14 +176,11 @@ namespace UnityEngine {
             }
         }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
         public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
         public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
         public Vector3 position {
             get { return parentTransform == null ? localPos : parentTransform.TransformPoint(localPos); }

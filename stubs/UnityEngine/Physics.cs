@@ -28,7 +28,6 @@ namespace UnityEngine {
     public class Rigidbody : Component {
         public Vector3 velocity;
         public bool useGravity = true;
-        public bool isKinematic;
         public bool freezeRotation;
         public float mass = 1;
         public void AddRelativeForce(Vector3 force) { velocity += transform.rotation * force * (Time.fixedDeltaTime / mass); }
@@ -105,7 +104,6 @@ namespace UnityEngine {
         internal static void Step(float dt) {
             Dictionary<Rigidbody, Vector3> moved = new Dictionary<Rigidbody, Vector3>();
             foreach (Rigidbody body in World.All<Rigidbody>()) {
-                if (body.isKinematic) continue;
                 if (body.useGravity) body.velocity += gravity * dt;
                 Vector3 d = body.velocity * dt;
                 if (d.sqrMagnitude == 0) continue;

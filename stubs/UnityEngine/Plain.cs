@@ -16,7 +16,6 @@ namespace UnityEngine {
             pixels = new Color[width * height];
         }
         public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
-        public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
         public void Apply() { }
     }
 
@@ -33,7 +32,6 @@ namespace UnityEngine {
             name = source.name;
         }
         public void SetColor(string propertyName, Color value) { colors[propertyName] = value; }
-        public Color GetColor(string propertyName) { return colors.TryGetValue(propertyName, out Color c) ? c : Color.black; }
     }
 
     // Renderer bounds are a unit cube scaled by the transform.
