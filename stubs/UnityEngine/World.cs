@@ -62,8 +62,6 @@ namespace UnityEngine {
             return found;
         }
 
-        internal static bool Has(MonoBehaviour m, string name, int args) { return Find(m.GetType(), name, args) != null; }
-
         // An exception thrown inside a message is written to standard error and the loop goes on.
         internal static void Call(MonoBehaviour m, string name, params object[] args) {
             MethodInfo mi = Find(m.GetType(), name, args.Length);
