@@ -4,7 +4,6 @@ using Xunit;
 
 public class AbilityTests {
 	static readonly string[] owned = { "<SlowTimeAbility1>=1", "<VortexAbility1>=1", "<ConfusionAbility1>=1", "<BombAbility1>=1", "<WallReviveAbility2>=1", "<RapidFireAbility1>=1" };
-	static EnemyScript[] Enemies() { return GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<EnemyScript>()).ToArray(); }
 
 	static float Fill(string icon) { return Host.Controls.First(c => c.kind == "Button" && c.text == icon).rect.height; }
 
@@ -28,7 +27,7 @@ public class AbilityTests {
 		Assert.Equal(1, control.gameSpeed);
 		Assert.False(abilities.IsReady(0));
 
-		EnemyScript pulled = Enemies()[0], left = Enemies()[1];
+		EnemyScript pulled = Run.Enemies()[0], left = Run.Enemies()[1];
 		run.Do("key w", "wait 0.1");
 		Assert.True(GameObject.Find("Vortex(Clone)"));
 		run.Do("wait 2.5");
@@ -48,14 +47,14 @@ public class AbilityTests {
 		Assert.DoesNotContain("\"slowTimeIcon\" green", run.Screen());
 		run.Do("click " + run.Control("Continue"), "wait 3");
 		Vector3 door = GameObject.Find("Door").transform.position;
-		EnemyScript turned = Enemies()[0];
+		EnemyScript turned = Run.Enemies()[0];
 		Vector3 before = turned.transform.position;
 		run.Do("click " + run.Control("confusionIcon"), "wait 2");
 		Assert.True(Vector3.Distance(turned.transform.position, door) > Vector3.Distance(before, door));
 		run.Do("wait 3.5");
 		Assert.True(Vector3.Dot(turned.transform.forward, door - turned.transform.position) > 0);
 		run.Do("key w", "wait 0.1");
-		Assert.All(Enemies(), e => Assert.True(e.life <= 0));
+		Assert.All(Run.Enemies(), e => Assert.True(e.life <= 0));
 
 		run = Run.ToLevel("forestIcons[0]", owned);
 		run.Do("click " + run.Control("doorReviveIcon"), "wait 0.1");

@@ -3,8 +3,6 @@ using UnityEngine;
 using Xunit;
 
 public class LevelTests {
-	static EnemyScript[] Enemies() { return GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<EnemyScript>()).ToArray(); }
-
 	[Fact]
 	public void J7_LevelSpawnsItsEnemiesWhoBreakTheDoorWhichRegenerates() {
 		Run run = Run.PastPlay("<LevelReached>=4", "<RegenerateLevel>=1", "<Coins>=500");
@@ -16,24 +14,24 @@ public class LevelTests {
 		Assert.DoesNotContain("Choose your abilities", run.Screen());
 		run.Do("click " + run.Control("X"), "wait 0.1");
 		Assert.Contains("Choose your abilities", run.Screen());
-		Assert.Empty(Enemies());
+		Assert.Empty(Run.Enemies());
 		run.Do("click " + run.Control("Continue"), "wait 2");
 
 		string screen = run.Screen();
 		Assert.Contains("\"Level 4!\"", screen);
 		foreach (string part in new[] { "barEmptyTexture", "barFullTexture", "rushTexture" }) Assert.Contains(part, screen);
-		Assert.Equal(new[] { "Goblin(Clone)", "Ogre(Clone)" }, Enemies().Select(e => e.name).OrderBy(n => n));
+		Assert.Equal(new[] { "Goblin(Clone)", "Ogre(Clone)" }, Run.Enemies().Select(e => e.name).OrderBy(n => n));
 		run.Do("wait 15");
-		Assert.Contains("Troll(Clone)", Enemies().Select(e => e.name));
+		Assert.Contains("Troll(Clone)", Run.Enemies().Select(e => e.name));
 
 		DoorScript door = run.Find<DoorScript>("Door");
 		float top = door.transform.position.y;
 		run.Do("wait 3");
-		Assert.Contains(Enemies(), e => e.isAttacking);
+		Assert.Contains(Run.Enemies(), e => e.isAttacking);
 		Assert.True(door.life < door.startLife - 3);
 		Assert.True(door.transform.position.y < top);
-		for (int shot = 0; shot < 6 && Enemies().Any(e => e.isAttacking && e.life > 0); shot++)
-			run.ShootAt(Enemies().First(e => e.isAttacking && e.life > 0).transform.Find("HeadCollider").gameObject);
+		for (int shot = 0; shot < 6 && Run.Enemies().Any(e => e.isAttacking && e.life > 0); shot++)
+			run.ShootAt(Run.Enemies().First(e => e.isAttacking && e.life > 0).transform.Find("HeadCollider").gameObject);
 		run.Do("wait 1.5");
 		float life = door.life;
 		run.Do("wait 2");
@@ -44,7 +42,7 @@ public class LevelTests {
 	// Shoots whatever enemy is standing until the level's end screen shows.
 	static void Defend(Run run) {
 		for (int round = 0; round < 200 && !GameControlScript.isOnLevelScreen; round++) {
-			EnemyScript target = Enemies().FirstOrDefault(e => e.life > 0 && run.Seen(e.name + "/TorsoCollider"));
+			EnemyScript target = Run.Enemies().FirstOrDefault(e => e.life > 0 && run.Seen(e.name + "/TorsoCollider"));
 			if (target) run.ShootAt(target.transform.Find("TorsoCollider").gameObject);
 			else run.Do("wait 1");
 		}
@@ -83,7 +81,7 @@ public class LevelTests {
 		Assert.Contains("Coins Generated: " + LevelCreator.coinsGenerated, screen);
 		Assert.True(LevelCreator.coinsGenerated > 50);
 		Assert.Equal(LevelCreator.coinsGenerated, GameControlScript.coins);
-		Assert.Empty(Enemies());
+		Assert.Empty(Run.Enemies());
 		Assert.Equal(0, GameControlScript.levelReachedIndex);
 
 		run.Do("click " + run.Control("Menu"), "wait 0.1");

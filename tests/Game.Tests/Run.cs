@@ -146,5 +146,11 @@ public sealed class Run {
 		return run;
 	}
 
+	/// <summary>Every enemy in the scene, living or dying.</summary>
+	public static EnemyScript[] Enemies() { return GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<EnemyScript>()).ToArray(); }
+
+	/// <summary>The name of the arrow the desktop bow holds.</summary>
+	public static string Held() { return GameObject.Find("Bow").GetComponent<BowComputerScript>().ourArrow.name; }
+
 	public T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 }

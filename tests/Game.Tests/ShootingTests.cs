@@ -67,7 +67,6 @@ public class ShootingTests {
 		Assert.DoesNotContain("Level\\n Select", run.Screen());
 	}
 
-	static string Held() { return GameObject.Find("Bow").GetComponent<BowComputerScript>().ourArrow.name; }
 
 	[Fact]
 	public void J9_DesktopBowDrawsShootsSwitchesAndRefills() {
@@ -84,32 +83,32 @@ public class ShootingTests {
 		Assert.InRange(strong, 139, 141);
 
 		run.Do("key 3", "wait 0.1");
-		Assert.Equal("Arrow(Clone)", Held());
+		Assert.Equal("Arrow(Clone)", Run.Held());
 		run.Do("key 4", "wait 0.1");
-		Assert.Equal("LightningArrow(Clone)", Held());
+		Assert.Equal("LightningArrow(Clone)", Run.Held());
 		run.Do("axis Mouse ScrollWheel 1", "wait 0.02", "axis Mouse ScrollWheel 0", "wait 0.1");
-		Assert.Equal("Arrow(Clone)", Held());
+		Assert.Equal("Arrow(Clone)", Run.Held());
 		run.Do("key Change Weapon", "wait 0.1");
-		Assert.Equal("FireArrow(Clone)", Held());
+		Assert.Equal("FireArrow(Clone)", Run.Held());
 		run.Do("hold shift", "wait 0.02", "key Change Weapon", "wait 0.1", "release shift");
-		Assert.Equal("Arrow(Clone)", Held());
+		Assert.Equal("Arrow(Clone)", Run.Held());
 		Assert.DoesNotContain("arrowTextures[2]", run.Screen());
 		run.Do("click " + run.Control("arrowTextures[1]"), "wait 0.1");
-		Assert.Equal("FireArrow(Clone)", Held());
+		Assert.Equal("FireArrow(Clone)", Run.Held());
 
 		run.Shoot("640 500", 0.3f);
 		Assert.Equal(0, GameControlScript.specialArrows[0]);
-		Assert.Equal("LightningArrow(Clone)", Held());
+		Assert.Equal("LightningArrow(Clone)", Run.Held());
 
 		run.Shoot("640 500", 0.3f);
 		Assert.Equal(0, GameControlScript.specialArrows[2]);
-		Assert.Equal("Arrow(Clone)", Held());
+		Assert.Equal("Arrow(Clone)", Run.Held());
 		Assert.Empty(GameObject.FindGameObjectsWithTag("QuiverArrow"));
 		run.Shoot("640 500", 0.3f);
 		Assert.False(GameObject.Find("Bow").GetComponent<BowComputerScript>().ourArrow);
 		run.Do("wait 0.5");
 		Assert.Equal(5, GameObject.FindGameObjectsWithTag("QuiverArrow").Length);
-		Assert.Equal("Arrow(Clone)", Held());
+		Assert.Equal("Arrow(Clone)", Run.Held());
 		Assert.Equal("", run.Errors.ToString());
 	}
 }

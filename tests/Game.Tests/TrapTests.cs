@@ -3,8 +3,6 @@ using UnityEngine;
 using Xunit;
 
 public class TrapTests {
-	static EnemyScript[] Enemies() { return GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<EnemyScript>()).ToArray(); }
-
 	[Fact]
 	public void J13_TrapsArePlacedAndHurtSlowOrPay() {
 		Run run = Run.AtLevel("forestIcons[0]", "<SpikesUpgrade>=1", "<ExplosiveBarrelUpgrade>=1", "<GlueTrapUpgrade>=1", "<MoneyGeneratorUpgrade>=1");
@@ -18,22 +16,22 @@ public class TrapTests {
 		Assert.Equal(5, LevelCreator.coinsGenerated);
 
 		GameObject barrel = GameObject.FindGameObjectsWithTag("ExplosiveBarrel")[0];
-		while (!Enemies().Any(e => Vector3.Distance(e.transform.position, barrel.transform.position) < 5)) run.Do("wait 0.2");
-		EnemyScript near = Enemies().First(e => Vector3.Distance(e.transform.position, barrel.transform.position) < 5);
+		while (!Run.Enemies().Any(e => Vector3.Distance(e.transform.position, barrel.transform.position) < 5)) run.Do("wait 0.2");
+		EnemyScript near = Run.Enemies().First(e => Vector3.Distance(e.transform.position, barrel.transform.position) < 5);
 		run.ShootAt(barrel);
 		Assert.False(barrel);
 		Assert.True(near.life <= 0.11f);
 		Assert.Contains("\"Bombed\"", run.Screen());
 		Assert.True(GameObject.Find("Explosion(Clone)"));
 
-		while (!Enemies().Any(e => e.hasBeenHitByGlue)) run.Do("wait 0.2");
-		EnemyScript glued = Enemies().First(e => e.hasBeenHitByGlue);
+		while (!Run.Enemies().Any(e => e.hasBeenHitByGlue)) run.Do("wait 0.2");
+		EnemyScript glued = Run.Enemies().First(e => e.hasBeenHitByGlue);
 		Assert.True(glued.speed <= 0.52f);
 
 		GameObject spikes = GameObject.FindGameObjectsWithTag("Spikes")[0];
 		System.Func<EnemyScript, bool> onSpikes = e => e.transform.Find("LegsCollider").GetComponent<Collider>().bounds.Intersects(spikes.GetComponent<Collider>().bounds);
-		while (!Enemies().Any(onSpikes)) run.Do("wait 0.2");
-		EnemyScript spiked = Enemies().First(onSpikes);
+		while (!Run.Enemies().Any(onSpikes)) run.Do("wait 0.2");
+		EnemyScript spiked = Run.Enemies().First(onSpikes);
 		float life = spiked.life;
 		run.Do("wait 1");
 		Assert.True(spiked.life < life);

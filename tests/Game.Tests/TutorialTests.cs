@@ -14,7 +14,6 @@ public class TutorialTests {
 		Assert.DoesNotContain(dialog, run.Screen());
 	}
 
-	static string Held() { return GameObject.Find("Bow").GetComponent<BowComputerScript>().ourArrow.name; }
 
 	[Fact]
 	public void J14_TutorialTeachesHitZonesAndArrowsThenCompletes() {
@@ -45,7 +44,7 @@ public class TutorialTests {
 		string[] arrows = { "FireArrow(Clone)", "IceArrow(Clone)", "LightningArrow(Clone)" };
 		for (int stage = 0; stage < 3; stage++) {
 			Ok(run, dialogs[stage], false);
-			Assert.Equal(arrows[stage], Held());
+			Assert.Equal(arrows[stage], Run.Held());
 			for (int shot = 0; shot < 8 && Stage() && menu.enemyTypeIndex == stage + 2; shot++)
 				run.ShootAt(Stage().transform.Find("TorsoCollider").gameObject);
 		}
