@@ -36,7 +36,6 @@ namespace UnityEngine {
         public bool isPlaying {
             get { return playing != null && (playing.wrapMode != WrapMode.Once || Time.time < playing.started + playing.length / playing.speed); }
         }
-        internal string current { get { return isPlaying ? playing.name : null; } }
 
         internal override void OnCloned() {
             Dictionary<string, AnimationState> copy = new Dictionary<string, AnimationState>();

@@ -43,10 +43,8 @@ namespace UnityEngine {
             if (built != null) built.Add(go);
         }
 
-        internal static bool Live(GameObject go) { return go != null && !go.isPrefab; }
-
         internal static void Awaken(GameObject go, Component c) {
-            if (!Live(go) || built != null || !(c is MonoBehaviour m) || m.awoken) return;
+            if (go.isPrefab || built != null || !(c is MonoBehaviour m) || m.awoken) return;
             m.awoken = true;
             Call(m, "Awake");
         }
