@@ -310,8 +310,8 @@ public static class Scenes {
 		public GameObject slowTime, vortex, confusion, bomb, doorRevive, rapidFire;
 	}
 
-	// A store item: 5 textures and texts, 4 costs. Upgrades show their level and double in cost;
-	// arrow packs are bought again and again at their first cost.
+	// A store item: 5 textures, texts and costs, the fifth cost 0 for a maxed upgrade. Upgrades show
+	// their level and double in cost; arrow packs are bought again and again at their first cost.
 	static GameObject Item<T>(string name, string label, int cost, bool levelled) where T : StoreItemScript {
 		return Host.Prefab(name, go => {
 			T item = go.AddComponent<T>();
@@ -319,6 +319,7 @@ public static class Scenes {
 				item.textures[i] = Tex(name + ".textures[" + i + "]");
 				item.extraText[i] = levelled ? label + (i < 4 ? " " + (i + 1) : " Max") : label;
 			}
+			item.costs = new int[5];
 			for (int i = 0; i < 4; i++) item.costs[i] = levelled ? cost << i : cost;
 		});
 	}

@@ -8,9 +8,8 @@ public class GlueTrapScript : MonoBehaviour
 
 	void Start()
 	{
-		// Uses spikesIndex, not glueIndex: lifetime is 5 enemies per spikes level. At level 0 life
-		// is 0, and the trap is removed only after one more catch makes it negative.
-		life = 5*GameControlScript.spikesIndex;
+		// Lifetime is 5 enemies per glue level; the trap is removed once a catch makes it negative.
+		life = 5*GameControlScript.glueIndex;
 	}
 
 	void Update()

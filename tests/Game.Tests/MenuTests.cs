@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -66,6 +67,19 @@ public class MenuTests {
 		Assert.DoesNotContain("coins.", run.Screen());
 		run.Do("click " + run.Control("storeIcon"), "wait 0.1", "key s", "wait 0.1");
 		Assert.DoesNotContain("coins.", run.Screen());
+		Assert.Equal("", run.Errors.ToString());
+
+		// The fourth purchase maxes an upgrade: no cost line, and it cannot be bought again.
+		run = Run.WithSaved("<FireUpgrade>=3", "<Coins>=1000");
+		run.Do("wait 1", "key s", "wait 0.1");
+		run.Do("click " + run.Control("FireArrowsUpgradeButton.textures[3]"), "wait 0.1");
+		Assert.Equal(200, GameControlScript.coins);
+		run.Do("click " + run.Control("FireArrowsUpgradeButton.textures[4]"), "wait 0.1");
+		Assert.Equal(200, GameControlScript.coins);
+		Assert.Equal(4, GameControlScript.fireArrowsUpgradeIndex);
+		GuiControl max = Host.Controls.First(c => c.text == "Fire Upgrade Max");
+		Assert.DoesNotContain(Host.Controls, c => c.rect.Equals(max.rect) && c.text.StartsWith("Cost"));
+		Assert.Contains("\"Lightning Upgrade 1\"", run.Screen());
 		Assert.Equal("", run.Errors.ToString());
 	}
 }

@@ -24,10 +24,6 @@ public class TrapTests {
 		Assert.Contains("\"Bombed\"", run.Screen());
 		Assert.True(GameObject.Find("Explosion(Clone)"));
 
-		while (!Run.Enemies().Any(e => e.hasBeenHitByGlue)) run.Do("wait 0.2");
-		EnemyScript glued = Run.Enemies().First(e => e.hasBeenHitByGlue);
-		Assert.True(glued.speed <= 0.52f);
-
 		GameObject spikes = GameObject.FindGameObjectsWithTag("Spikes")[0];
 		System.Func<EnemyScript, bool> onSpikes = e => e.transform.Find("LegsCollider").GetComponent<Collider>().bounds.Intersects(spikes.GetComponent<Collider>().bounds);
 		while (!Run.Enemies().Any(onSpikes)) run.Do("wait 0.2");
@@ -38,6 +34,15 @@ public class TrapTests {
 		Assert.True(spiked.speed <= 0.52f);
 		run.Do("wait 6");
 		Assert.True(GameObject.FindGameObjectsWithTag("Spike").Length < 3);
+		Assert.Equal("", run.Errors.ToString());
+
+		// The glue's life follows its own upgrade level, not the spikes'.
+		run = Run.AtLevel("forestIcons[0]", "<GlueTrapUpgrade>=2");
+		while (!Run.Enemies().Any(e => e.hasBeenHitByGlue)) run.Do("wait 0.2");
+		EnemyScript glued = Run.Enemies().First(e => e.hasBeenHitByGlue);
+		Assert.True(glued.speed <= 0.52f);
+		run.Do("wait 0.1");
+		Assert.Single(GameObject.FindGameObjectsWithTag("Glue"));
 		Assert.Equal("", run.Errors.ToString());
 	}
 }
