@@ -358,6 +358,7 @@ public class LevelCreator : MonoBehaviour {
 		enemiesHit = 0;
 		arrowsShot = 0;
 		headshots = 0;
+		coinsToAward = 0;
 		levelInfoHasBeenSet = false;
 		timeLevelStarted = Time.time;
 		timeToDeployEnemy = 1;

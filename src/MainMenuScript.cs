@@ -161,7 +161,7 @@ public class MainMenuScript : MonoBehaviour {
                 for (int x = 0; x < 3; x++) {
                     // Stops drawing at the first level not yet reached, which also hides the
                     // Endless button until all 18 levels are unlocked.
-                    if (levelCounter == GameControlScript.levelReachedIndex) {
+                    if (levelCounter > GameControlScript.levelReachedIndex) {
                         return;
                     }
                     Rect levelButtonRect = new Rect(Screen.width/24 + y * Screen.width/6.4f, Screen.height/3 + x * Screen.height/5.1f, Screen.width/8.8f, Screen.height/5.8f);

@@ -67,6 +67,13 @@ public class LevelTests {
 		Assert.Equal(1, LevelCreator.currentLevel);
 		Assert.Equal("Shore", Application.loadedLevelName);
 		Assert.DoesNotContain("Level Complete", run.Screen());
+
+		// A defeat right after the win shows no award.
+		run.Do("key c", "wait 0.1");
+		for (int i = 0; i < 300 && !GameControlScript.isOnLevelScreen; i++) run.Do("wait 1");
+		run.Do("wait 0.1");
+		Assert.Contains("\"Defeat\"", run.Screen());
+		Assert.Contains("Coins Awarded: 0\\n", run.Screen());
 		Assert.Equal("", run.Errors.ToString());
 	}
 

@@ -48,8 +48,10 @@ public class ShootingTests {
 
 	[Fact]
 	public void J6_LevelSelectShowsReachedLevelsAndStartsOne() {
-		Run run = Run.PastPlay("<LevelReached>=2");
+		// Every level up to and including the one reached is offered.
+		Run run = Run.PastPlay("<LevelReached>=1");
 		string screen = run.Screen();
+		Assert.Contains("\"shoreIcons[0]\"", screen);
 		Assert.Contains("\"shoreIcons[1]\"", screen);
 		Assert.DoesNotContain("\"shoreIcons[2]\"", screen);
 		Assert.DoesNotContain("Endless", screen);
@@ -57,8 +59,10 @@ public class ShootingTests {
 		Assert.Equal("Shore", Application.loadedLevelName);
 		Assert.Equal(1, LevelCreator.currentLevel);
 		Assert.Contains("Choose your abilities", run.Screen());
+		run.Do("key c", "wait 0.5");
+		Assert.Contains("\"Level 2!\"", run.Screen());
 
-		run = Run.PastPlay("<LevelReached>=18");
+		run = Run.PastPlay("<LevelReached>=17");
 		Assert.Contains("\"castleIcons[2]\"", run.Screen());
 		Assert.Contains("\"Endless\"", run.Screen());
 		run.Do("click " + run.Control("backButtonIcon"), "wait 0.1");
