@@ -72,6 +72,7 @@ public class MainMenuScript : MonoBehaviour {
             tutorialDialogTexts[6] = "Touching buttons\nactivates powerups";
         }
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<CameraScript>().SetMainMenuCamera();
+        GameObject.Find("Bow").SendMessageUpwards("CreateNewArrow");
         // -1 marks the menu as not being a playable level.
         LevelCreator.SetCurrentLevel(-1);
 
@@ -418,6 +419,7 @@ public class MainMenuScript : MonoBehaviour {
         ArrowScript.canHitHead = true;
         ArrowScript.canHitLegs = true;
         ArrowScript.canHitTorso = true;
+        GameControlScript.isOnMainMenu = true;
         if (isFirstGame) {
             StartLevel(0);
         } else if (goToMainMenu) {

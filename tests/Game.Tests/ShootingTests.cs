@@ -7,6 +7,7 @@ public class ShootingTests {
 	public void J5_EachMenuSignLeadsWhereItSays() {
 		Run run = new Run();
 		run.Do("wait 1");
+		Assert.Single(GameObject.FindGameObjectsWithTag("Arrow"));
 		run.Shoot(run.PointOf("Play"));
 		run.Do("wait 1.5");
 		Assert.True(GameControlScript.isOnTutorial);
@@ -32,8 +33,9 @@ public class ShootingTests {
 		run.Do("click " + run.Control("Ok"), "wait 0.1");
 		Assert.False(sign);
 		Assert.DoesNotContain("Alex Sample", run.Screen());
+		Assert.Contains("  Arrow(Clone) ", run.Screen());
 
-		run = new Run();
+		// Back on the reloaded menu, the bow is armed again and the Quit sign still works.
 		run.Do("wait 1");
 		Quaternion before = GameObject.Find("QuitSign").transform.rotation;
 		run.Shoot(run.PointOf("Quit"));
@@ -69,6 +71,10 @@ public class ShootingTests {
 		Assert.False(GameControlScript.isOnLevelSelect);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.DoesNotContain("Level\\n Select", run.Screen());
+		Assert.Contains("  Arrow(Clone) ", run.Screen());
+		run.Shoot(run.PointOf("Play"));
+		run.Do("wait 1.5");
+		Assert.Contains("Level\\n Select", run.Screen());
 	}
 
 

@@ -15,9 +15,8 @@ public class TutorialTests {
 	}
 
 
-	[Fact]
-	public void J14_TutorialTeachesHitZonesAndArrowsThenCompletes() {
-		Run run = new Run();
+	// Shoots the Tutorial sign and plays every stage up to Tutorial Complete.
+	static void PlayTutorial(Run run) {
 		run.Do("wait 1");
 		run.Shoot(run.PointOf("Tutorial"));
 		run.Do("wait 1.5");
@@ -56,11 +55,28 @@ public class TutorialTests {
 		Assert.Contains("\"vortexIcon\"", run.Screen());
 		run.Do("key q", "wait 4");
 		Assert.Contains("Tutorial\\nComplete!", run.Screen());
+	}
 
+	[Fact]
+	public void J14_TutorialTeachesHitZonesAndArrowsThenCompletes() {
+		Run run = new Run();
+		PlayTutorial(run);
 		run.Do("click " + run.Control("Play"), "wait 0.1");
 		Assert.True(GameControlScript.hasPlayedTutorial);
 		Assert.Contains("<PlayedTutorial>\t1", run.Saved());
 		Assert.Equal("Shore", Application.loadedLevelName);
+		Assert.Equal("", run.Errors.ToString());
+
+		// A player who has beaten a level goes back to a working menu, with no level HUD.
+		run = Run.WithSaved("<LevelReached>=1");
+		PlayTutorial(run);
+		run.Do("click " + run.Control("Menu"), "wait 0.1");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		foreach (string hud in new[] { "vortexIcon", "arrowTextures[0]", "\"999\"" }) Assert.DoesNotContain(hud, run.Screen());
+		Assert.Contains("  Arrow(Clone) ", run.Screen());
+		run.Shoot(run.PointOf("Credits"));
+		run.Do("wait 1.5");
+		Assert.Contains("Alex Sample", run.Screen());
 		Assert.Equal("", run.Errors.ToString());
 	}
 }
