@@ -48,6 +48,12 @@ public class LevelTests {
 		}
 	}
 
+	// Waits, shooting nothing, until the door falls and the end screen shows.
+	static void Lose(Run run) {
+		for (int i = 0; i < 300 && !GameControlScript.isOnLevelScreen; i++) run.Do("wait 1");
+		run.Do("wait 0.1");
+	}
+
 	[Fact]
 	public void J8_WinningAwardsCoinsAndUnlocksTheNextLevel() {
 		Run run = Run.PastPlay();
@@ -70,8 +76,7 @@ public class LevelTests {
 
 		// A defeat right after the win shows no award.
 		run.Do("key c", "wait 0.1");
-		for (int i = 0; i < 300 && !GameControlScript.isOnLevelScreen; i++) run.Do("wait 1");
-		run.Do("wait 0.1");
+		Lose(run);
 		Assert.Contains("\"Defeat\"", run.Screen());
 		Assert.Contains("Coins Awarded: 0\\n", run.Screen());
 		Assert.Equal("", run.Errors.ToString());
@@ -81,8 +86,7 @@ public class LevelTests {
 	public void J8_LosingKeepsOnlyGeneratedCoins() {
 		Run run = Run.PastPlay("<MoneyGeneratorUpgrade>=1");
 		run.Do("key c", "wait 0.1");
-		for (int i = 0; i < 300 && !GameControlScript.isOnLevelScreen; i++) run.Do("wait 1");
-		run.Do("wait 0.1");
+		Lose(run);
 		string screen = run.Screen();
 		Assert.Contains("\"Defeat\"", screen);
 		Assert.Contains("Coins Generated: " + LevelCreator.coinsGenerated, screen);
