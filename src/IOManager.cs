@@ -24,7 +24,7 @@ public class IOManager : MonoBehaviour
 	{
 		if (GameControlScript.isMobile) {
 			// Written to the same path StartLoad reads, as the one line SetInt built.
-			StreamWriter file = File.CreateText(Application.persistentDataPath + MAIN_FILE_CONTENT_FILENAME);
+			StreamWriter file = File.CreateText(Application.persistentDataPath + "/" + MAIN_FILE_CONTENT_FILENAME);
 			file.WriteLine(mainFileOutputContent);
 			file.Close();
 		}
@@ -33,8 +33,8 @@ public class IOManager : MonoBehaviour
 	public static void StartLoad()
 	{
 		if (GameControlScript.isMobile) {
-			// The path is joined with no separator. It throws if the file does not exist.
-			StreamReader file = File.OpenText(Application.persistentDataPath + MAIN_FILE_CONTENT_FILENAME);
+			// It throws if the file does not exist.
+			StreamReader file = File.OpenText(Application.persistentDataPath + "/" + MAIN_FILE_CONTENT_FILENAME);
 			mainFileInputContent = file.ReadLine();
 			file.Close();
 		}
@@ -59,10 +59,9 @@ public class IOManager : MonoBehaviour
 				return 0;
 			startOfFind += name.Length;
 			int endOfFind = mainFileInputContent.IndexOf('<', startOfFind);
-			// For the last key the end is set to Length - 1, so the last digit is left off
-			// multi-digit values and a one-digit value takes the single-character branch.
+			// The last key's value runs to the end of the line.
 			if (endOfFind == -1)
-				endOfFind = mainFileInputContent.Length - 1;
+				endOfFind = mainFileInputContent.Length;
 			if (startOfFind == endOfFind) {
 				value = (int)char.GetNumericValue(mainFileInputContent[startOfFind]);
 			} else {

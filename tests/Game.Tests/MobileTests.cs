@@ -17,7 +17,7 @@ public class MobileTests {
 		first.Do("click " + first.Control("X"), "wait 0.1", "click " + first.Control("pauseIcon"), "wait 0.1");
 		first.Do("click " + first.Control("Quit"), "wait 0.1");
 		Assert.True(Host.HasQuit);
-		Assert.StartsWith("<Coins>20<", File.ReadAllText(first.Data + "Main_File.txt"));
+		Assert.StartsWith("<Coins>20<", File.ReadAllText(Path.Combine(first.Data, "Main_File.txt")));
 
 		Run second = new Run(first.Data, RuntimePlatform.Android);
 		second.Do("wait 1");
@@ -26,6 +26,9 @@ public class MobileTests {
 		Assert.Equal(1, GameControlScript.fireArrowsUpgradeIndex);
 		Assert.Equal(1, GameControlScript.vortexIndex);
 		Assert.True(GameControlScript.scopeEnabled);
+
+		Run.Mobile("<UseScope1<LevelReached>12").Do("wait 1");
+		Assert.Equal(12, GameControlScript.levelReachedIndex);
 	}
 
 	static GameObject Held() { return GameObject.Find("Bow").GetComponent<BowMobileScript>().ourArrow; }

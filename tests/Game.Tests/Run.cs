@@ -35,7 +35,7 @@ public sealed class Run {
 	public static Run Mobile(string saveLine) {
 		string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"), "data");
 		Directory.CreateDirectory(data);
-		File.WriteAllText(data + "Main_File.txt", saveLine + "\n");
+		File.WriteAllText(Path.Combine(data, "Main_File.txt"), saveLine + "\n");
 		return new Run(data, RuntimePlatform.Android);
 	}
 
