@@ -104,9 +104,13 @@ public class BowMobileScript : MonoBehaviour
 			
 			if(touch.phase == TouchPhase.Began) {
 
-				audio.Play();
+				if(!GameControlScript.isEffectMuted) {
+					audio.Play();
+				}
 				
-				isShooting = true;
+				// A touch while no arrow is loaded, as during a reload, draws nothing, so lifting it
+				// does not shoot the last arrow again.
+				isShooting = ourArrow != null;
 				touchPosition = touchLocation;
 				
 				if(ourArrow) {

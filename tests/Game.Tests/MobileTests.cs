@@ -38,7 +38,9 @@ public class MobileTests {
 	public void J17_TouchBowPullsAimsAndTapShoots() {
 		Run run = new Run(null, RuntimePlatform.Android);
 		run.Do("wait 1");
-		run.Do("touch began " + run.PointOf("Play"), "wait 0.1", "touch ended " + run.PointOf("Play"), "wait 2.5");
+		for (int shot = 0; shot < 7; shot++) run.Do("touch began 640 650", "wait 0.04", "touch ended 640 650", "wait 0.04");
+		Assert.InRange(Fastest(), 139, 141);
+		run.Do("wait 2.5", "touch began " + run.PointOf("Play"), "wait 0.1", "touch ended " + run.PointOf("Play"), "wait 2.5");
 		Assert.True(GameControlScript.isOnTutorial);
 
 		run = Run.Mobile("<PlayedTutorial>1<LevelReached>18<RapidFireAbility1>1<UseScope1");
