@@ -148,8 +148,8 @@ public class GameControlScript : MonoBehaviour
 	
 	void Update() 
 	{	
-		// Saves only on frames whose time is an exact multiple of 30 seconds.
-		if (Time.time % 30f == 0f) {
+		// Saves on the first frame of every 30 seconds.
+		if (Time.time % 30f < Time.deltaTime) {
 			SaveInfo();
 		}
 		

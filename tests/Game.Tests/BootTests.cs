@@ -21,5 +21,10 @@ public class BootTests {
 		Assert.Equal(2, GameControlScript.levelReachedIndex);
 		Assert.Contains("\"Hard\" green", second.Screen());
 		Assert.Single(GameObject.FindGameObjectsWithTag("MainCamera"));
+
+		second.Do("key p", "wait 0.1");
+		GameControlScript.coins = 150;
+		second.Do("wait 30");
+		Assert.Contains("<Coins>\t150", second.Saved());
 	}
 }
