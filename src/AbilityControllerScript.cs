@@ -347,7 +347,7 @@ public class AbilityControllerScript : MonoBehaviour {
 		// In the final second the slow-down eases out. gameSpeed climbs from 0.3 to 1.3 and the
 		// pull-back factor falls from 6 toward 1, and the end clip plays only once.
 		if(timeElapsed > abilityDuration[0] -1 && timeElapsed < abilityDuration[0]){
-			pullBackDistanceAdjuster = 6 - (5*(abilityDuration[0]-timeElapsed));
+			pullBackDistanceAdjuster = 1 + (5*(abilityDuration[0]-timeElapsed));
 			if(playEndClip){
 				AudioSource.PlayClipAtPoint(slowFinish,Camera.main.transform.position);
 			}playEndClip = false;

@@ -18,11 +18,14 @@ public class AbilityTests {
 		AbilityControllerScript abilities = run.Find<AbilityControllerScript>("AbilityControl");
 		GameControlScript control = run.Find<GameControlScript>("GameControl");
 
+		float slowed = Time.time;
 		run.Do("key q", "wait 1");
 		Assert.InRange(control.gameSpeed, 0.55f, 0.75f);
 		Assert.InRange(Time.timeScale, 0.55f, 0.75f);
 		Assert.True(abilities.pullBackDistanceAdjuster > 2);
 		Assert.Contains("\"backgroundCircleIncomplete\"", run.Screen());
+		while (Time.time - slowed < 4.2f) run.Do("wait 0.02");
+		Assert.InRange(abilities.pullBackDistanceAdjuster, 4.5f, 6);
 		run.Do("key q", "wait 14");
 		Assert.Equal(1, control.gameSpeed);
 		Assert.False(abilities.IsReady(0));
