@@ -36,7 +36,7 @@ protected bool hasStarted;
 	{
 		// Coins are taken before PurchaseSpecific raises the level, and the result is saved
 		// afterwards.
-		if(GameControlScript.coins >= costs[itemIndex] && itemIndex < 4)
+		if(itemIndex < 4 && GameControlScript.coins >= costs[itemIndex])
 			{
 			GameControlScript.coins -= costs[itemIndex];
 			PurchaseSpecific(); //do the purchase
