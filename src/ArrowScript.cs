@@ -97,9 +97,9 @@ public class ArrowScript : MonoBehaviour
 						transform.position += (transform.forward * pullbackDistance * powerAdjuster);
 					} else if (bowMobileScript) {
 						if (pullbackDistance > -2.334f * (1/powerAdjuster)) {
-							// On mobile, the pullback follows the drag distance, gated by the same
-							// limit.
-							pullbackDistance = -bowMobileScript.changeInPosition;
+							// On mobile, the pullback follows the drag distance, gated and capped by
+							// the same limit.
+							pullbackDistance = Mathf.Max(-bowMobileScript.changeInPosition, -2.334f * (1/powerAdjuster));
 						}
 						
 						transform.position += (transform.forward * pullbackDistance * powerAdjuster);

@@ -36,7 +36,7 @@ public class ChooseAbilityScreenScript : MonoBehaviour {
 		boxStyle.alignment = TextAnchor.UpperCenter;
 		boxStyle.normal.background = backgroundBoxTexture;
 		
-		GUIStyle boxStyle2 = GUIStyle.none;
+		GUIStyle boxStyle2 = new GUIStyle();
 		boxStyle2.font = agentOrange;
 		boxStyle2.fontSize = Screen.width/48;
 		boxStyle2.normal.textColor = Color.white;

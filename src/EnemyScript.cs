@@ -330,7 +330,7 @@ public abstract class EnemyScript : MonoBehaviour
     public void LegsShot()
     {
         this.life -= 0.5f * this.damageMultiplier;
-        this.speed -= this.speed * 0.25f;
+        this.speed -= Mathf.Abs(this.speed) * 0.25f;
         this.CreatePopupText("Slowed!", 7, 5, 2, Color.yellow);
 
         this.PlayDamageAnimation();

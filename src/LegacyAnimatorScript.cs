@@ -46,11 +46,11 @@ public class LegacyAnimatorScript : MonoBehaviour
 		// Waits the clip length divided by its speed. It is scaled time, so pausing stretches the
 		// wait.
 		yield return new WaitForSeconds(animation[animationName].length*(1/animation[animationName].speed));
-		// Once Die has been called, a damage coroutine that finishes later also destroys the
-		// enemy.
-		if (shouldDie) {
+		// Once Die has been called, only the death animation destroys the enemy, and a damage
+		// animation that finishes first leaves it playing.
+		if (animationName == enemy.deathAnimationName) {
 			enemy.DestroyAsWin();
-		} else {
+		} else if (!shouldDie) {
 			animation.Play(enemy.movementAnimationName);
 		}
 		isBeingDamaged = false;

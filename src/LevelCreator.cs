@@ -362,6 +362,7 @@ public class LevelCreator : MonoBehaviour {
 		levelInfoHasBeenSet = false;
 		timeLevelStarted = Time.time;
 		timeToDeployEnemy = 1;
+		spawnMax = 15f;
 		
 		
 		// Only the scripted levels fill the arrays, rush markers and levelInfoHasBeenSet; the

@@ -135,7 +135,7 @@ public class MainMenuButtonScript : MonoBehaviour
             {
                 this.mySign.transform.RotateAround(base.transform.position, this.mySign.transform.forward, this.rotationVelocity * Time.deltaTime);
             }
-            else if (this.rotationVelocity < this.rotationMax)
+            else if (base.tag != "Credits" && this.rotationVelocity < this.rotationMax)
             {
                 this.mySign.transform.RotateAround(base.transform.position, this.mySign.transform.forward, this.rotationVelocity * Time.deltaTime);
             }

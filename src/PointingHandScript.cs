@@ -31,9 +31,7 @@ public class PointingHandScript : MonoBehaviour {
 
     public void SetTransform(Transform transform) {
         targetTransform = transform;
-        // The parameter hides the component's own transform, so this parents the target to itself
-        // rather than moving the hand.
-        transform.parent = transform;
+        this.transform.parent = transform;
     }
 
     void MobileHandUpdate() {
