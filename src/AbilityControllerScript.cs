@@ -100,7 +100,7 @@ public class AbilityControllerScript : MonoBehaviour {
 			vortexEnemyGameObjects = TargetEnemies(enemiesTargeted[1]);
 			// Integer division groups levels in threes, so levels 12 to 14 place the vortex lower
 			// and closer, at 25 units ahead instead of 40 ahead and 10 up.
-			if((LevelCreator.currentLevel / (int)3) == 4){
+			if((LevelCreator.currentLevel / 3) == 4){
 				vortexPosition = Camera.main.transform.position + Camera.mainCamera.transform.rotation * new Vector3(0,0,25);
 			}else{
 				vortexPosition = Camera.main.transform.position + Camera.mainCamera.transform.rotation * new Vector3(0,10,40);

@@ -277,7 +277,7 @@ public abstract class EnemyScript : MonoBehaviour
             this.CreatePopupText("Shocked", UnityEngine.Random.Range(6f, 8f), UnityEngine.Random.Range(4f, 6f), 1, new Color(0.000f, 1f, 0.933f));
 
             // Chain radius is 5 plus 0.5 times the lightning upgrade index^1.3.
-            Collider[] col = Physics.OverlapSphere(transform.position, 5 + 0.5f * Mathf.Pow((float)GameControlScript.lightningArrowsUpgradeIndex, 1.3f));
+            Collider[] col = Physics.OverlapSphere(transform.position, 5 + 0.5f * Mathf.Pow(GameControlScript.lightningArrowsUpgradeIndex, 1.3f));
             foreach (Collider enemy in col)
             {
                 if (!enemy)
@@ -448,7 +448,7 @@ public abstract class EnemyScript : MonoBehaviour
             AudioSource.PlayClipAtPoint(this.deathAudio, transform.position);
         }
 
-        LevelCreator.coinsCollected += (int)this.coinValue;
+        LevelCreator.coinsCollected += this.coinValue;
 
         // Gold is worth 8, silver 3 and bronze 1. For coinValue 13: 1 gold, 1 silver, 2 bronze.
         // The integer Random.Range offsets run from -3 to 2.
