@@ -71,12 +71,12 @@ public class ShieldScript : MonoBehaviour {
 	//--------
 	void CreatePopupText(string text,float startZ,float endZ,float time,Color color)
 	{
-		GameObject a = (GameObject)Instantiate(popupTextPrefab,Vector3.zero,Quaternion.identity);
-		PopupTextScript b = a.GetComponent<PopupTextScript>();
-		b.textTime = time;
-		b.startZ = startZ;  
-		b.endZ = endZ;
-		b.text = text;
-		a.renderer.material.color = color;
+		GameObject textObject = (GameObject)Instantiate(popupTextPrefab,Vector3.zero,Quaternion.identity);
+		PopupTextScript popup = textObject.GetComponent<PopupTextScript>();
+		popup.textTime = time;
+		popup.startZ = startZ;  
+		popup.endZ = endZ;
+		popup.text = text;
+		textObject.renderer.material.color = color;
 	}
 }

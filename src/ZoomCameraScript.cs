@@ -116,8 +116,8 @@ public class ZoomCameraScript : MonoBehaviour {
 	{
 		// Red rises and green falls with power; e.g. 0.5 gives (1, 1, 0), yellow, and 1 gives (2,
 		// 0, 0), red.
-		float num = powerPercentage*2;
+		float red = powerPercentage*2;
 		//the HUD will be from red to yellow - based on how powerful the bow is
-		hudDisplay.renderer.material.color = new Color(num,2-num,0);
+		hudDisplay.renderer.material.color = new Color(red,2-red,0);
 	}
 }
