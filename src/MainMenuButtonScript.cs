@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -6,24 +5,24 @@ public class MainMenuButtonScript : MonoBehaviour
 {
     private void Start()
     {
-        animator = base.GetComponent<Animator>();
-        if (base.tag == "Play")
+        animator = GetComponent<Animator>();
+        if (tag == "Play")
         {
             mySign = GameObject.Find("PlaySign");
             rotationMax = 145f;
         }
-        else if (base.tag == "Quit")
+        else if (tag == "Quit")
         {
             // The Quit sign sets no rotationMax, since it uses the separate swing path in
             // PlayMecanimAnimation.
             mySign = GameObject.Find("QuitSign");
         }
-        else if (base.tag == "Tutorial")
+        else if (tag == "Tutorial")
         {
             mySign = GameObject.Find("TutorialSign");
             rotationMax = 180f;
         }
-        else if (base.tag == "Credits")
+        else if (tag == "Credits")
         {
             mySign = GameObject.Find("CreditsSign");
             rotationMax = -180f;
@@ -35,7 +34,7 @@ public class MainMenuButtonScript : MonoBehaviour
         // The flag drives the per-frame sign rotation in Update until the follow-up action has
         // run.
         this.isPlayingAnimationOnce = true;
-        if (base.tag == "Credits")
+        if (tag == "Credits")
         {
             this.rotationVelocity = 40f;
         }
@@ -43,12 +42,12 @@ public class MainMenuButtonScript : MonoBehaviour
         {
             this.rotationVelocity = -20f;
         }
-        base.animation[animationName].wrapMode = WrapMode.Once;
-        base.animation.Play(animationName);
+        animation[animationName].wrapMode = WrapMode.Once;
+        animation.Play(animationName);
         // Waits the clip length scaled by playback speed, e.g. 2 s at speed 2 is 1 s, before
         // acting on the hit sign.
-        yield return new WaitForSeconds(base.animation[animationName].length * (1f / base.animation[animationName].speed));
-        if (base.tag == "Play")
+        yield return new WaitForSeconds(animation[animationName].length * (1f / animation[animationName].speed));
+        if (tag == "Play")
         {
             if (!GameControlScript.hasPlayedTutorial)
             {
@@ -63,11 +62,11 @@ public class MainMenuButtonScript : MonoBehaviour
                 GameControlScript.isOnLevelSelect = true;
             }
         }
-        else if (base.tag == "Tutorial")
+        else if (tag == "Tutorial")
         {
             this.StartTutorial();
         }
-        else if (base.tag == "Credits")
+        else if (tag == "Credits")
         {
             GameObject.Find("MainMenuUI").GetComponent<MainMenuScript>().DisplayCredits();
         }
@@ -94,10 +93,10 @@ public class MainMenuButtonScript : MonoBehaviour
     {
         this.isPlayingMecanim = true;
         this.rotationVelocity = -20f;
-        this.skeletonDie = UnityEngine.Object.Instantiate(this.skeletonDiePrefab, base.transform.position, this.skeletonDiePrefab.rotation) as Transform;
+        this.skeletonDie = Instantiate(this.skeletonDiePrefab, transform.position, this.skeletonDiePrefab.rotation) as Transform;
         // The button is moved to the origin once the skeleton takes its place, so it is not hit
         // again.
-        base.transform.position = Vector3.zero;
+        transform.position = Vector3.zero;
     }
 
     private void StartTutorial()
@@ -108,7 +107,7 @@ public class MainMenuButtonScript : MonoBehaviour
         {
             shouldDisplayTutorialNote = true;
         }
-        UnityEngine.Object.Destroy(GameObject.Find("Title"));
+        Destroy(GameObject.Find("Title"));
         GameObject.Find("MainMenuUI").GetComponent<MainMenuScript>().StartTutorial(shouldDisplayTutorialNote);
     }
 
@@ -116,11 +115,11 @@ public class MainMenuButtonScript : MonoBehaviour
     {
         if (this.isPlayingAnimationOnce)
         {
-            if (base.tag == "Play")
+            if (tag == "Play")
             {
                 this.rotationVelocity += 150.625f * Time.deltaTime;
             }
-            else if (base.tag == "Tutorial")
+            else if (tag == "Tutorial")
             {
                 this.rotationVelocity += 180.75f * Time.deltaTime;
             }
@@ -131,13 +130,13 @@ public class MainMenuButtonScript : MonoBehaviour
             // Credits rotates the other way with a negative limit, so it keeps turning while the
             // speed is above rotationMax; the other signs stop once it reaches their positive
             // limit.
-            if (base.tag == "Credits" && this.rotationVelocity > this.rotationMax)
+            if (tag == "Credits" && this.rotationVelocity > this.rotationMax)
             {
-                this.mySign.transform.RotateAround(base.transform.position, this.mySign.transform.forward, this.rotationVelocity * Time.deltaTime);
+                this.mySign.transform.RotateAround(transform.position, this.mySign.transform.forward, this.rotationVelocity * Time.deltaTime);
             }
-            else if (base.tag != "Credits" && this.rotationVelocity < this.rotationMax)
+            else if (tag != "Credits" && this.rotationVelocity < this.rotationMax)
             {
-                this.mySign.transform.RotateAround(base.transform.position, this.mySign.transform.forward, this.rotationVelocity * Time.deltaTime);
+                this.mySign.transform.RotateAround(transform.position, this.mySign.transform.forward, this.rotationVelocity * Time.deltaTime);
             }
         }
         if (this.isPlayingMecanim)
@@ -150,7 +149,7 @@ public class MainMenuButtonScript : MonoBehaviour
     {
         if ((tag == "Play") || (tag == "Tutorial") || (tag == "Credits"))
         {
-            base.StartCoroutine(this.PlayAnimationAsync("Dead"));
+            StartCoroutine(this.PlayAnimationAsync("Dead"));
         }
         if (tag == "Quit")
         {
