@@ -8,7 +8,7 @@ public class AbilityTests {
 	static float Fill(string icon) { return Host.Controls.First(c => c.kind == "Button" && c.text == icon).rect.height; }
 
 	[Fact]
-	public void J12_ChosenAbilitiesWorkThenCoolDown() {
+	public void ChosenAbilitiesWorkThenCoolDown() {
 		Run run = Run.ToLevel("forestIcons[0]", owned);
 		foreach (string icon in new[] { "slowTimeIcon", "vortexIcon", "confusionIcon", "bombIcon", "doorReviveIcon", "rapidFireIcon" })
 			Assert.Contains("\"" + icon + "\"", run.Screen());

@@ -3,7 +3,7 @@ using Xunit;
 
 public class BootTests {
 	[Fact]
-	public void J1_MenuBootsOnceAndProgressSurvivesARestart() {
+	public void MenuBootsOnceAndProgressSurvivesARestart() {
 		Run first = new Run();
 		first.Do("wait 1");
 		Assert.Single(GameObject.FindGameObjectsWithTag("MainCamera"));

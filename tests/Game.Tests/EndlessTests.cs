@@ -4,7 +4,7 @@ using Xunit;
 
 public class EndlessTests {
 	[Fact]
-	public void J15_EndlessPansInSpawnsForeverAndScrolls() {
+	public void EndlessPansInSpawnsForeverAndScrolls() {
 		Run run = Run.AtLevel("endlessLevelTexture");
 		Assert.Equal("Endless", Application.loadedLevelName);
 		Assert.Contains("\"Endless Level\"", run.Screen());
@@ -30,7 +30,7 @@ public class EndlessTests {
 	}
 
 	[Fact]
-	public void J16_ScopeShowsWhileDrawingOnAnEnemy() {
+	public void ScopeShowsWhileDrawingOnAnEnemy() {
 		Run run = Run.AtLevel("forestIcons[0]", "<UseScope=1");
 		run.Do("wait 2");
 		Camera zoom = GameObject.Find("ZoomCamera").GetComponent<Camera>();

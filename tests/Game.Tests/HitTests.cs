@@ -10,7 +10,7 @@ public class HitTests {
 	static GameObject Zone(EnemyScript enemy, string zone) { return enemy.transform.Find(zone).gameObject; }
 
 	[Fact]
-	public void J10_HitZonesHurtBothKindsOfEnemyWhoDropCoinsAndShieldsBlock() {
+	public void HitZonesHurtBothKindsOfEnemyWhoDropCoinsAndShieldsBlock() {
 		Run run = Run.AtLevel("bridgeIcons[1]");
 		run.Do("wait 1.5");
 		EnemyScript goblin = Enemy("Goblin");
@@ -53,7 +53,7 @@ public class HitTests {
 	}
 
 	[Fact]
-	public void J11_FireBurnsIceSlowsAndLightningChainsWithGolemExceptions() {
+	public void FireBurnsIceSlowsAndLightningChainsWithGolemExceptions() {
 		Run run = Run.AtLevel("townIcons[0]", "<FireArrows>=5", "<IceArrows>=5", "<LightningArrows>=5");
 		run.Do("wait 1.5");
 		EnemyScript burning = Enemy("Troll");

@@ -4,7 +4,7 @@ using Xunit;
 
 public class LevelTests {
 	[Fact]
-	public void J7_LevelSpawnsItsEnemiesWhoBreakTheDoorWhichRegenerates() {
+	public void LevelSpawnsItsEnemiesWhoBreakTheDoorWhichRegenerates() {
 		Run run = Run.PastPlay("<LevelReached>=4", "<RegenerateLevel>=1", "<Coins>=500");
 		run.Do("click " + run.Control("forestIcons[0]"), "wait 0.1");
 		Assert.Equal("Forest", Application.loadedLevelName);
@@ -55,7 +55,7 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void J8_WinningAwardsCoinsAndUnlocksTheNextLevel() {
+	public void WinningAwardsCoinsAndUnlocksTheNextLevel() {
 		Run run = Run.PastPlay();
 		run.Do("key c", "wait 0.1");
 		Defend(run);
@@ -83,7 +83,7 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void J8_LosingKeepsOnlyGeneratedCoins() {
+	public void LosingKeepsOnlyGeneratedCoins() {
 		Run run = Run.PastPlay("<MoneyGeneratorUpgrade>=1");
 		run.Do("key c", "wait 0.1");
 		Lose(run);

@@ -4,7 +4,7 @@ using Xunit;
 
 public class MenuTests {
 	[Fact]
-	public void J3_PauseMenuRowsEachDoTheirWork() {
+	public void PauseMenuRowsEachDoTheirWork() {
 		Run run = new Run();
 		run.Do("wait 1", "key p", "wait 0.1");
 		foreach (string row in new[] { "Unpause (P)", "Easy", "Med", "Hard", "Use Scope", "Mute Music (M)", "Mute Sound FX", "Main Menu", "Quit" })
@@ -37,7 +37,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J4_StoreSellsOnlyWhatTheCoinsCover() {
+	public void StoreSellsOnlyWhatTheCoinsCover() {
 		Run run = Run.WithSaved("<Coins>=120");
 		run.Do("wait 1", "key s", "wait 0.1");
 		string store = run.Screen();

@@ -5,7 +5,7 @@ using Xunit;
 
 public class MobileTests {
 	[Fact]
-	public void J2_MobileProgressIsKeptInTheOneLineFile() {
+	public void MobileProgressIsKeptInTheOneLineFile() {
 		Run first = new Run(null, RuntimePlatform.Android);
 		first.Do("wait 1");
 		Assert.Contains("FileNotFoundException", first.Errors.ToString());
@@ -35,7 +35,7 @@ public class MobileTests {
 	static float Fastest() { return GameObject.FindGameObjectsWithTag("Arrow").Max(a => a.GetComponent<Rigidbody>().velocity.magnitude); }
 
 	[Fact]
-	public void J17_TouchBowPullsAimsAndTapShoots() {
+	public void TouchBowPullsAimsAndTapShoots() {
 		Run run = new Run(null, RuntimePlatform.Android);
 		run.Do("wait 1");
 		for (int shot = 0; shot < 7; shot++) run.Do("touch began 640 650", "wait 0.04", "touch ended 640 650", "wait 0.04");
@@ -67,7 +67,7 @@ public class MobileTests {
 	}
 
 	[Fact]
-	public void J17_EndlessScreenButtonsScrollWhileHeld() {
+	public void EndlessScreenButtonsScrollWhileHeld() {
 		Run run = Run.Mobile("<PlayedTutorial>1<LevelReached>18<UseScope1");
 		run.Do("wait 1");
 		run.Do("touch began " + run.PointOf("Play"), "wait 0.1", "touch ended " + run.PointOf("Play"), "wait 2.5");

@@ -12,7 +12,7 @@ public class MouseLookTests {
 	}
 
 	[Fact]
-	public void J18_MouseLookFollowsTheAxesWithinItsLimits() {
+	public void MouseLookFollowsTheAxesWithinItsLimits() {
 		Run run = new Run();
 		run.Do("wait 0.1");
 		Transform both = Look(run, MouseLook.RotationAxes.MouseXAndY).transform;

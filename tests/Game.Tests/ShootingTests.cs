@@ -4,7 +4,7 @@ using Xunit;
 
 public class ShootingTests {
 	[Fact]
-	public void J5_EachMenuSignLeadsWhereItSays() {
+	public void EachMenuSignLeadsWhereItSays() {
 		Run run = new Run();
 		run.Do("wait 1");
 		Assert.Single(GameObject.FindGameObjectsWithTag("Arrow"));
@@ -49,7 +49,7 @@ public class ShootingTests {
 	}
 
 	[Fact]
-	public void J6_LevelSelectShowsReachedLevelsAndStartsOne() {
+	public void LevelSelectShowsReachedLevelsAndStartsOne() {
 		// Every level up to and including the one reached is offered.
 		Run run = Run.PastPlay("<LevelReached>=1");
 		string screen = run.Screen();
@@ -79,7 +79,7 @@ public class ShootingTests {
 
 
 	[Fact]
-	public void J9_DesktopBowDrawsShootsSwitchesAndRefills() {
+	public void DesktopBowDrawsShootsSwitchesAndRefills() {
 		Run run = Run.PastPlay("<FireArrows>=1", "<LightningArrows>=1");
 		run.Do("key c", "wait 0.1");
 		Assert.True(GameControlScript.isPlaying);

@@ -4,7 +4,7 @@ using Xunit;
 
 public class TrapTests {
 	[Fact]
-	public void J13_TrapsArePlacedAndHurtSlowOrPay() {
+	public void TrapsArePlacedAndHurtSlowOrPay() {
 		Run run = Run.AtLevel("forestIcons[0]", "<SpikesUpgrade>=1", "<ExplosiveBarrelUpgrade>=1", "<GlueTrapUpgrade>=1", "<MoneyGeneratorUpgrade>=1");
 		Assert.Single(GameObject.FindGameObjectsWithTag("Spikes"));
 		Assert.Equal(5, GameObject.FindGameObjectsWithTag("ExplosiveBarrel").Length);

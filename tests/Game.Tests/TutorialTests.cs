@@ -58,7 +58,7 @@ public class TutorialTests {
 	}
 
 	[Fact]
-	public void J14_TutorialTeachesHitZonesAndArrowsThenCompletes() {
+	public void TutorialTeachesHitZonesAndArrowsThenCompletes() {
 		Run run = new Run();
 		PlayTutorial(run);
 		run.Do("click " + run.Control("Play"), "wait 0.1");
